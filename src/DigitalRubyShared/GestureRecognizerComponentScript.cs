@@ -1,0 +1,16 @@
+#region Using Directives
+
+using UnityEngine;
+
+#endregion Using Directives
+
+namespace DigitalRubyShared
+{
+	/// <summary>
+	/// Component script placeholder for gesture handling
+	/// </summary>
+	[AddComponentMenu("Gesture/CharacterManager")]
+	public class GestureRecognizerComponentScript : MonoBehaviour
+	{
+    }
+}
