@@ -15,12 +15,16 @@ public class CuteCat_CatchMouth_PassingCutawyFace : MonoBehaviour
 		anim = GetComponentInChildren<Animation> ();
 	}
 
+	void Update ()
+	{
+		eatCooldown += Time.deltaTime;
+	}
+
 	private void OnTriggerEnter (Collider co)
 	{
 		if (co.name == "Player") {
 			if (anim != null) {
-				// eatCooldown never grows on its own, so after the first reset to 0 this branch
-				// never runs again.
+				// eatCooldown grows with time, so the eat plays again once 0.1 seconds have passed.
 				if (eatCooldown > 0.1f) {
 					anim.CrossFade ("ExitMouth_Eat");
 					var theSoundPlayer = co.GetComponent<Playerball> ();

@@ -116,6 +116,8 @@ public class GameManager : MonoBehaviour
 	public AudioSource audiosource1;
 	public AudioSource audiosource2;
 	public AudioSource audiosource3;
+	public AudioSource play_giftbox;
+	public AudioSource play_comboregain;
 	public AudioClip sound_BallExpl;
 	public AudioClip sound_Click;
 	public AudioClip sound_PassNearTail;
@@ -429,6 +431,7 @@ public class GameManager : MonoBehaviour
 
 	public void HideCP ()
 	{
+		isShowingCP = false;
 	}
 
 	public void RefreshLevelUI ()
@@ -485,6 +488,7 @@ public class GameManager : MonoBehaviour
 
 	public void CheckSlomo ()
 	{
+		Debug.Log ("TIME SCALE = " + Time.timeScale);
 	}
 
 	public float ConvertTimerForSave (float valueInSeconds)
@@ -1028,6 +1032,7 @@ public class GameManager : MonoBehaviour
 
 	public void ClickCheatButton ()
 	{
+		cheatsToDisplay.SetActive (true);
 	}
 
 	public void ClickCloseCheatMenu ()

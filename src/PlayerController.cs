@@ -290,8 +290,6 @@ public partial class PlayerController : MonoBehaviour
 
 	void OnTriggerEnter (Collider other)
 	{
-        // Level completion can fire on both enter and stay, so LevelComplete may run more than
-        // once per exit.
         if(other.tag == "EndLevel") {
             gameScript.LevelComplete();
 
@@ -325,7 +323,7 @@ public partial class PlayerController : MonoBehaviour
 
                         if (AllGameManager.Instance.hapticsDisabled == false)
                         {
-                            AllGameManager.Instance.SetCollisionHaptic(MMVibrationManager.HapticTypes.Failure);
+                            AllGameManager.Instance.SetCollisionHaptic(HapticTypes.Failure);
 
                         }
 
@@ -360,7 +358,7 @@ public partial class PlayerController : MonoBehaviour
 
             if (AllGameManager.Instance.hapticsDisabled == false)
             {
-                AllGameManager.Instance.SetCollisionHaptic(MMVibrationManager.HapticTypes.Failure);
+                AllGameManager.Instance.SetCollisionHaptic(HapticTypes.Failure);
 
             }
 
@@ -385,7 +383,7 @@ public partial class PlayerController : MonoBehaviour
 
                 if (AllGameManager.Instance.hapticsDisabled == false)
                 {
-                    AllGameManager.Instance.SetCollisionHaptic(MMVibrationManager.HapticTypes.Success);
+                    AllGameManager.Instance.SetCollisionHaptic(HapticTypes.Success);
 
                 }
             }
@@ -404,7 +402,7 @@ public partial class PlayerController : MonoBehaviour
 
                 if (AllGameManager.Instance.hapticsDisabled == false)
                 {
-                    AllGameManager.Instance.SetCollisionHaptic(MMVibrationManager.HapticTypes.Success);
+                    AllGameManager.Instance.SetCollisionHaptic(HapticTypes.Success);
 
                 }
             }
@@ -421,7 +419,7 @@ public partial class PlayerController : MonoBehaviour
 
                 if (AllGameManager.Instance.hapticsDisabled == false)
                 {
-                    AllGameManager.Instance.SetCollisionHaptic(MMVibrationManager.HapticTypes.Selection);
+                    AllGameManager.Instance.SetCollisionHaptic(HapticTypes.Selection);
 
                 }
             }
@@ -437,12 +435,6 @@ public partial class PlayerController : MonoBehaviour
         {
             transform.GetChild(2).GetComponent<TrailRenderer>().enabled = true;
         }
-
-        if (other.transform.tag == "EndLevel")
-        {
-            gameScript.LevelComplete();
-
-        }
     }
 
     /*********************** Buff Changes ********************/
@@ -451,6 +443,8 @@ public partial class PlayerController : MonoBehaviour
 	{
         // Resets the combo at the start, so the gauge empties when the shield buff begins.
         GameManager.pelletCombo = 0;
+		shieldOn = true;
+		playerScript.ShieldOn (2.1f);
 
 		triggerColl.SetActive (true);
 
@@ -475,7 +469,7 @@ public partial class PlayerController : MonoBehaviour
 		ShieldGainedSound.Play ();
         if (AllGameManager.Instance.hapticsDisabled == false)
         {
-            AllGameManager.Instance.SetLoopingHaptic(MMVibrationManager.HapticTypes.LightImpact);
+            AllGameManager.Instance.SetLoopingHaptic(HapticTypes.LightImpact);
         }
 
         // Picks the mouth animation direction from MoveLeftRight on "Ball Body"; child 0, then
@@ -513,6 +507,8 @@ public partial class PlayerController : MonoBehaviour
 
 
         shield_ActuaSFX.mustIncrease = false;
+		shieldOn = false;
+		playerScript.ShieldOff ();
         KissSound.volume = 0f;
 		ShieldGainedSound.loop = false;
 		ShieldGainedSound.volume = 0f;

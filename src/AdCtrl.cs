@@ -1,0 +1,6 @@
+using System;
+
+public static class AdCtrl
+{
+    public static event Action OnStartGame;
+}

@@ -1,0 +1,12 @@
+public enum ChienThuatLable
+{
+    NONE
+}
+
+public class ChienThuatInfo
+{
+}
+
+public class ChienThuatGoal
+{
+}

@@ -1,0 +1,6 @@
+using System;
+
+public static class MySceneManager
+{
+    public static event Action<string> acSceneChanged;
+}
