@@ -1252,6 +1252,7 @@ public class GameManager : MonoBehaviour
 		// rewarded ad.
 		if (Application.platform == RuntimePlatform.WindowsEditor) {
 			gBaloon.SetActive (false);
+			GameUtils.AddBaloon ();
 			hasCatchBaloon = true;
 			if (GameUtils.TotalBaloon () == 1) {
 				IncreaseCoins (10);

@@ -149,10 +149,11 @@ public partial class PlayerController
 	}
 
 	/// <summary>
-	/// Walks the player onto the exit pole, whose confetti then runs.
+	/// Walks the player onto the exit pole, whose confetti then runs; nothing on the way is touched.
 	/// </summary>
 	public IEnumerator PlayEndMapAnimation ()
 	{
+		GetComponent<SphereCollider> ().enabled = false;
 		Vector3 polePosition = gameScript.exitPole.transform.position;
 		while (thePlayer.transform.position != polePosition) {
 			thePlayer.transform.position = Vector3.MoveTowards (thePlayer.transform.position, polePosition, (playerVelocity + swipeSpeedBoost) * Time.deltaTime);
