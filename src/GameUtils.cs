@@ -14,7 +14,7 @@ public static class GameUtils
 
 	public static void AddBaloon ()
 	{
-		PlayerPrefs.SetInt (KEY_TOTAL_BALOON, TotalBaloon () + 1);
+		Increment (KEY_TOTAL_BALOON);
 	}
 
 	public static int TotalBaloon ()
@@ -45,7 +45,7 @@ public static class GameUtils
 	/// </summary>
 	public static void Died ()
 	{
-		PlayerPrefs.SetInt (KEY_TOTAL_DIE, TotalDie () + 1);
+		Increment (KEY_TOTAL_DIE);
 	}
 
 	public static int TotalDie ()
@@ -77,7 +77,11 @@ public static class GameUtils
 	/// </summary>
 	public static void AddTotalCountInterToday ()
 	{
-		string key = KEY_COUNT_INTER + DateTime.Now.ToString ("yyyyMMdd");
+		Increment (KEY_COUNT_INTER + DateTime.Now.ToString ("yyyyMMdd"));
+	}
+
+	private static void Increment (string key)
+	{
 		PlayerPrefs.SetInt (key, PlayerPrefs.GetInt (key, 0) + 1);
 	}
 

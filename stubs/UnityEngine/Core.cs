@@ -290,8 +290,6 @@ namespace UnityEngine
 		}
 
 		// Setting the parent keeps the local position, not the world one.
-		public Transform parent { get => up; set => SetParent (value); }
-
 		public void SetParent (Transform p)
 		{
 			bool was = go.activeInHierarchy;
@@ -302,7 +300,6 @@ namespace UnityEngine
 				Engine.Cascade (go, !was);
 		}
 
-		public int childCount => children.Count;
 		public Transform GetChild (int index) => children[index];
 		public Vector3 InverseTransformPoint (Vector3 p) => Quaternion.Inverse (rotation) * (p - position);
 

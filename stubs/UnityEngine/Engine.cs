@@ -320,23 +320,21 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static bool held, down, up;
+		static bool down, up;
 		static readonly HashSet<KeyCode> keysDown = new (), keysUp = new ();
 
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButtonDown (int button) => button == 0 && down;
 		public static bool GetMouseButtonUp (int button) => button == 0 && up;
-		public static bool GetMouseButton (int button) => button == 0 && (held || down);
 		public static bool GetKeyDown (KeyCode key) => keysDown.Contains (key);
 		public static bool GetKeyUp (KeyCode key) => keysUp.Contains (key);
 
-		// Host side, primary button only: down and up last until the end of the frame, holding lasts from down to up.
+		// Host side, primary button only: down and up last until the end of the frame.
 		public static void SetMouse (Vector3 position, bool down, bool up)
 		{
 			mousePosition = position;
 			Input.down |= down;
 			Input.up |= up;
-			held = !up && (down || held);
 		}
 
 		public static void SetKey (KeyCode key, bool down) => (down ? keysDown : keysUp).Add (key);
@@ -351,7 +349,6 @@ namespace UnityEngine
 		internal static void Reset ()
 		{
 			EndFrame ();
-			held = false;
 			mousePosition = Vector3.zero;
 		}
 	}
@@ -365,7 +362,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		Android, IPhonePlayer, WindowsEditor, WindowsPlayer, OSXEditor, LinuxPlayer
+		Android, IPhonePlayer, WindowsEditor
 	}
 
 	public static class Application
@@ -401,7 +398,6 @@ namespace UnityEngine
 		public static void SetInt (string key, int value) => prefs[key] = value;
 		public static string GetString (string key, string defaultValue = "") => prefs.TryGetValue (key, out var v) && v is string s ? s : defaultValue;
 		public static void SetString (string key, string value) => prefs[key] = value;
-		public static bool HasKey (string key) => prefs.ContainsKey (key);
 	}
 
 	// Public fields only, as in the engine; bad JSON throws ArgumentException.

@@ -7,15 +7,6 @@ namespace UnityEngine
 	public struct Vector2
 	{
 		public float x, y;
-
-		public Vector2 (float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-		}
-
-		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y);
-		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 	}
 
 	public struct Vector3
@@ -29,14 +20,9 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3 (float x, float y) : this (x, y, 0)
-		{
-		}
-
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
 		public static Vector3 up => new Vector3 (0, 1, 0);
-		public static Vector3 down => new Vector3 (0, -1, 0);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
 		public static Vector3 back => new Vector3 (0, 0, -1);
 		public static Vector3 left => new Vector3 (-1, 0, 0);
@@ -125,9 +111,7 @@ namespace UnityEngine
 		}
 
 		public static Color white => new Color (1, 1, 1);
-		public static Color black => new Color (0, 0, 0);
 		public static Color grey => new Color (0.5f, 0.5f, 0.5f);
-		public static Color clear => new Color (0, 0, 0, 0);
 
 		// Scales all four channels, alpha too, as the engine does.
 		public static Color operator * (Color c, float f) => new Color (c.r * f, c.g * f, c.b * f, c.a * f);
@@ -161,15 +145,10 @@ namespace UnityEngine
 		public static float Clamp01 (float value) => Clamp (value, 0, 1);
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Clamp01 (t);
 		public static float Abs (float f) => Math.Abs (f);
-		public static int Abs (int i) => Math.Abs (i);
 		public static float Sign (float f) => f >= 0 ? 1 : -1;
 		public static float Round (float f) => (float) Math.Round (f);
 		public static int FloorToInt (float f) => (int) Math.Floor (f);
 		public static int CeilToInt (float f) => (int) Math.Ceiling (f);
-		public static float Min (float a, float b) => a < b ? a : b;
-		public static float Max (float a, float b) => a > b ? a : b;
-		public static int Min (int a, int b) => a < b ? a : b;
-		public static int Max (int a, int b) => a > b ? a : b;
 	}
 
 	public static class Random
