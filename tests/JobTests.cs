@@ -49,6 +49,9 @@ public class JobTests : GameTest
 		Assert.Equal (-2f, Cell.z);
 		Assert.True (Cell.x < -2f);
 		Assert.Equal (camZ - 2f, game.camDummy.transform.position.z, 3);
+		Assert.Equal (0f, game.camDummy.transform.position.x);
+		Do ("press Cheat_CamFollowPlayer", "wait 0.1");
+		Assert.Equal (Cell.x, game.camDummy.transform.position.x, 3);
 	}
 
 	[Fact]
@@ -148,7 +151,7 @@ public class JobTests : GameTest
 	public void LevelEndRaisesTheLevelOnceAndTheNextSceneLoadsIt ()
 	{
 		GameManager game = Play ();
-		Do ("swipe up", "wait 3");
+		Do ("press UpdateScore 7", "swipe up", "wait 3");
 		Assert.Equal (1, GameManager.currentLevel);
 		Assert.Equal (8, GameManager.coins);
 		Assert.Equal ("STAGE 1 COMPLETED!", game.levelCompletedText.text);
@@ -159,6 +162,8 @@ public class JobTests : GameTest
 		Do ("press TapToContinue", "wait 1");
 		Assert.Equal ("LEVEL 2", Game.levelUI_SimpleText.text);
 		Assert.Equal (8, GameManager.coins);
+		Assert.Equal (7, GameManager.score);
+		Assert.Equal (2, GameManager.currentSubLevel);
 	}
 
 	[Fact]

@@ -93,6 +93,18 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void SpeedGaugeFromCombo69ShowsTheShieldFeedbackAndAnInterstitial ()
+	{
+		Play ();
+		Do ("wait 3");
+		GameManager.pelletCombo = 69;
+		Do ("swipe left", "wait 0.3");
+		Assert.Equal (69, GameManager.pelletCombo);
+		Assert.Equal ("ShieldGaugeFeedback_In", Player.speedUpFeedback.GetComponent<Animation> ().lastPlayed);
+		Assert.Contains ("[ads] interstitial", log.ToString ());
+	}
+
+	[Fact]
 	public void EscapeQuits ()
 	{
 		Play ();
