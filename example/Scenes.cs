@@ -280,8 +280,6 @@ public static class Scenes
 					value = "sample-" + field.Name;
 				else if (type == typeof (GameObject))
 					value = Blank (field.Name);
-				else if (type == typeof (Transform))
-					value = Blank (field.Name).transform;
 				else if (typeof (Component).IsAssignableFrom (type))
 					value = Blank (field.Name).AddComponent (type == typeof (Renderer) ? typeof (MeshRenderer) : type);
 				else if (type.IsArray)

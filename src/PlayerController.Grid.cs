@@ -92,10 +92,18 @@ public partial class PlayerController
 	{
 		if (!isMoving)
 			return;
-		thePlayer.transform.position = Vector3.MoveTowards (thePlayer.transform.position, buffer.v, (playerVelocity + swipeSpeedBoost) * Time.deltaTime);
+		thePlayer.transform.position = Vector3.MoveTowards (thePlayer.transform.position, buffer.v, StepLength ());
 		isMovingToNextPosition = thePlayer.transform.position != buffer.v;
 		if (!isMovingToNextPosition)
 			SetNextPosition (lastComputedDirection, buffer.v);
+	}
+
+	/// <summary>
+	/// How far the player goes this step: its speed plus the swipe boost.
+	/// </summary>
+	float StepLength ()
+	{
+		return (playerVelocity + swipeSpeedBoost) * Time.deltaTime;
 	}
 
 	public void SetIsMoving (bool value)
@@ -156,7 +164,7 @@ public partial class PlayerController
 		GetComponent<SphereCollider> ().enabled = false;
 		Vector3 polePosition = gameScript.exitPole.transform.position;
 		while (thePlayer.transform.position != polePosition) {
-			thePlayer.transform.position = Vector3.MoveTowards (thePlayer.transform.position, polePosition, (playerVelocity + swipeSpeedBoost) * Time.deltaTime);
+			thePlayer.transform.position = Vector3.MoveTowards (thePlayer.transform.position, polePosition, StepLength ());
 			yield return null;
 		}
 		gameScript.exitPole.GetComponent<PoleController> ().ActivateConfetti ();

@@ -27,8 +27,6 @@ namespace UnityEngine
 		Material mat;
 
 		public Material material { get => mat ?? (mat = new Material ()); set => mat = value; }
-
-		internal override void Cloned () => mat = mat?.Copy ();
 	}
 
 	public class MeshRenderer : Renderer
@@ -43,22 +41,9 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Dictionary<string, Color> colors = new ();
+		readonly Dictionary<string, Color> colors = new ();
 
-		public void SetColor (string name, Color value)
-		{
-			if (name == "_Color")
-				color = value;
-			else
-				colors[name] = value;
-		}
-
-		internal Material Copy ()
-		{
-			var m = (Material) MemberwiseClone ();
-			m.colors = new Dictionary<string, Color> (colors);
-			return m;
-		}
+		public void SetColor (string name, Color value) => colors[name] = value;
 	}
 
 	public class MaterialPropertyBlock
@@ -109,7 +94,7 @@ namespace UnityEngine
 	// A state is made the first time its clip is played; lastPlayed names the clip last asked for.
 	public class Animation : Behaviour, IEnumerable
 	{
-		List<AnimationState> states = new ();
+		readonly List<AnimationState> states = new ();
 		public string lastPlayed;
 
 		public AnimationState this[string name] => states.Find (s => s.name == name);
@@ -125,8 +110,6 @@ namespace UnityEngine
 				states.Add (new AnimationState { name = animation });
 			lastPlayed = animation;
 		}
-
-		internal override void Cloned () => states = states.ConvertAll (s => new AnimationState { name = s.name, speed = s.speed });
 	}
 
 	public class AnimationState

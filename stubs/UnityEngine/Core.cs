@@ -71,13 +71,6 @@ namespace UnityEngine
 						object v = f.GetValue (k);
 						if (v is Object o && map.TryGetValue (o, out var r))
 							f.SetValue (k, r);
-						else if (v is Object[] a) {
-							a = (Object[]) a.Clone ();
-							for (int i = 0; i < a.Length; i++)
-								if ((object) a[i] != null && map.TryGetValue (a[i], out r))
-									a[i] = r;
-							f.SetValue (k, a);
-						}
 					}
 			foreach (var k in made)
 				Engine.Added (k);
@@ -95,13 +88,13 @@ namespace UnityEngine
 				var k = (Component) c.MemberwiseClone ();
 				k.go = n;
 				k.awoken = k.started = k.live = k.queued = false;
-				k.Cloned ();
 				n.components.Add (k);
 				map[c] = k;
 				made.Add (k);
 			}
 			n.tr = (Transform) map[g.tr];
 			n.tr.up = parent;
+			n.tr.children = new ();
 			parent?.children.Add (n.tr);
 			foreach (var t in g.tr.children)
 				Clone (t.go, n.tr, map, made);
@@ -206,11 +199,6 @@ namespace UnityEngine
 		public override string name { get => go.name; set => go.name = value; }
 		public T GetComponent<T> () => go.GetComponent<T> ();
 		public T GetComponentInChildren<T> () => go.GetComponentInChildren<T> ();
-
-		// Lets a copied component stop sharing its lists with the original.
-		internal virtual void Cloned ()
-		{
-		}
 	}
 
 	public class Behaviour : Component
@@ -312,8 +300,6 @@ namespace UnityEngine
 			double flat = Math.Sqrt (d.x * d.x + d.z * d.z);
 			rotation = Quaternion.Euler ((float) Math.Atan2 (-d.y, flat) * Mathf.Rad2Deg, (float) Math.Atan2 (d.x, d.z) * Mathf.Rad2Deg, 0);
 		}
-
-		internal override void Cloned () => children = new ();
 	}
 
 	public class RectTransform : Transform

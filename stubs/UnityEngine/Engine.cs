@@ -314,8 +314,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Return = 13, Escape = 27, Space = 32,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Escape, C, P, S
 	}
 
 	public static class Input

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, not the engine itself: vectors, rotations, colours, Mathf and Random.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -42,7 +41,6 @@ namespace UnityEngine
 		public static bool operator != (Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals (object o) => o is Vector3 v && this == v;
 		public override int GetHashCode () => HashCode.Combine (x, y, z);
-		public override string ToString () => string.Format (CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
 
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01 (t);
 		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
