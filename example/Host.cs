@@ -31,7 +31,13 @@ public static class Host
 		while (!Engine.quitRequested && (line = Console.ReadLine ()) != null && line.Trim () != "quit") {
 			if (line.Trim ().Length > 0) {
 				Console.WriteLine ("> " + line.Trim ());
-				Console.WriteLine (Run (line));
+				string shown;
+				try {
+					shown = Run (line);
+				} catch (Exception e) {
+					shown = "cannot run " + line.Trim () + ": " + e.Message + " Commands: " + Commands;
+				}
+				Console.WriteLine (shown);
 			}
 		}
 	}
@@ -127,7 +133,13 @@ public static class Host
 				return "no active " + type.Name;
 		}
 		object[] arguments = argument == null ? null : new [] { Convert.ChangeType (argument, method.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) };
-		object result = method.Invoke (component, arguments);
+		object result = null;
+		// Like the engine, an exception in game code is logged and the host goes on.
+		try {
+			result = method.Invoke (component, arguments);
+		} catch (TargetInvocationException e) {
+			Debug.LogError (e.InnerException);
+		}
 		if (result is IEnumerator routine)
 			((MonoBehaviour)component).StartCoroutine (routine);
 		Engine.Frame ();

@@ -100,6 +100,7 @@ public partial class AllGameManager : MonoBehaviour {
     {
         // Raises the level before reloading, so the new scene reads the increased value.
         currentLevel += 1;
+        FindObjectOfType<GameManager>().Save();
         SceneManager.UnloadSceneAsync(SceneManager.GetActiveScene());
         SceneManager.LoadSceneAsync(Constants.SCENE_NAME_PLAY);
 

@@ -265,15 +265,16 @@ public class JobTests : GameTest
 	[Fact]
 	public void SceneCallsReloadRaiseTheLevelAndDisplayHome ()
 	{
+		SaveLevel (2);
 		GameManager game = Play ();
 		bool home = false;
 		AllGameManager.Instance.acDispHome += () => home = true;
 		AllGameManager.Instance.DispHome ();
 		Assert.True (home);
-		AllGameManager.Instance.NextLevel ();
-		Assert.Equal (1, GameManager.currentLevel);
-		Do ("wait 0.1");
+		Do ("press AllGameManager.NextLevel", "wait 0.6");
 		Assert.NotSame (game, Game);
+		Assert.Equal ("LEVEL 4", Game.levelUI_SimpleText.text);
+		Assert.Contains ("\"savedCurrentLevel\":3", File.ReadAllText (SavePath));
 		game = Game;
 		Do ("press AllGameManager.PlayExtraGame");
 		Assert.NotSame (game, Game);

@@ -157,6 +157,18 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void HostReadsOnAfterACommandThatCannotRunOrAButtonThatThrows ()
+	{
+		Console.SetIn (new StringReader ("tap\nwait 0.6\nswipe sideways\nwait abc\npress Cheat_SetSnakeColorType blue\nstatus\n"));
+		Host.Main (new string[0]);
+		Assert.Contains ("cannot run swipe sideways: ", log.ToString ());
+		Assert.Contains ("cannot run wait abc: ", log.ToString ());
+		Assert.Contains ("Error: System.ArgumentException", log.ToString ());
+		Assert.Contains ("pressed Cheat_SetSnakeColorType", log.ToString ());
+		Assert.Contains ("scene Main | LEVEL 1 | score 0 | coins 0 | combo 0 | speed 0 | cell (0, 0)", log.ToString ());
+	}
+
+	[Fact]
 	public void TimeTextIsMinutesAndPaddedSeconds ()
 	{
 		Assert.Equal ("2:05", GameUtils.Time (125f));
