@@ -133,13 +133,7 @@ public static class Host
 				return "no active " + type.Name;
 		}
 		object[] arguments = argument == null ? null : new [] { Convert.ChangeType (argument, method.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) };
-		object result = null;
-		// Like the engine, an exception in game code is logged and the host goes on.
-		try {
-			result = method.Invoke (component, arguments);
-		} catch (TargetInvocationException e) {
-			Debug.LogError (e.InnerException);
-		}
+		object result = Engine.Call (component, method, arguments);
 		if (result is IEnumerator routine)
 			((MonoBehaviour)component).StartCoroutine (routine);
 		Engine.Frame ();

@@ -228,7 +228,7 @@ namespace UnityEngine
 		}
 
 		// Like the engine, an exception in game code is logged and the frame goes on.
-		internal static object Call (object target, MethodInfo m, object[] args)
+		public static object Call (object target, MethodInfo m, object[] args)
 		{
 			try {
 				return m.Invoke (target, args);
