@@ -214,6 +214,10 @@ public static class Scenes
 		lookCloser.linkedToCuteCatCutaway = true;
 		lookCloser.cuteCatToTrack = cutaway;
 		lookCloser.speed = 2f;
+		CuteCat_Small_LookCloser alone = Creature<CuteCat_Small_LookCloser> ("LookCloserAlone").GetComponent<CuteCat_Small_LookCloser> ();
+		alone.transform.position = new Vector3 (12f, 0f, 4f);
+		alone.targetPos = cutaway.posWhenChasing;
+		alone.speed = 2f;
 		Creature<ClickenMouse> ("ClickenMouse").AddComponent<Animator> ();
 		New<CuteCat_ShadowProj> ("ShadowProj").triggerColl = Blank ("ShadowTrigger");
 		GameObject spoon = Trigger ("Spoon", "Untagged");

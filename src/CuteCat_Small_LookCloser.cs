@@ -30,10 +30,9 @@ public class CuteCat_Small_LookCloser : MonoBehaviour
         }
         else
         {
-            // Both fields are read here without a null check, so otherTargetPos must be set even
-            // though a null check follows later.
+            // otherTargetPos is optional; without it the object heads for targetPos alone.
             localTargetPos = targetPos.position;
-            localOtherTargetPos = otherTargetPos.position;
+            localOtherTargetPos = otherTargetPos != null ? otherTargetPos.position : localTargetPos;
         }
 
 
@@ -60,8 +59,8 @@ public class CuteCat_Small_LookCloser : MonoBehaviour
             }
 		} else {
 			delay -= Time.deltaTime;
-			// lastPos is still zero during the first delay, so the object faces the world origin
-			// until it starts moving.
+			// During the first delay the object faces the target it will move towards.
+			lastPos = localTargetPos;
 			transform.LookAt (lastPos);
 		}
 

@@ -587,7 +587,6 @@ public class GameManager : MonoBehaviour
 		// screen.
 		hasCatchBaloon = true;
 		quickRestartButton.SetActive (false);
-		PlaySoundFromSource3 (sound_BallExpl, 1f);
 		playerController.OpenMouth ();
 		playerController.SetIsMoving (false);
 		playerController.ToggleCollision (false);
@@ -595,6 +594,8 @@ public class GameManager : MonoBehaviour
 		GameAnalytics.NewProgressionEvent (GAProgressionStatus.Fail, levelID);
 		VoodooSauce.OnGameFinished (false, score);
 		IncreaseCoins (0);
+		// After IncreaseCoins, whose sound on the same source would cut the explosion off.
+		PlaySoundFromSource3 (sound_BallExpl, 1f);
 		Save ();
 		GameUtils.Died ();
 
@@ -842,6 +843,7 @@ public class GameManager : MonoBehaviour
 		} else {
 			currentLevel++;
 			message = "STAGE " + currentLevel + " COMPLETED!";
+			bigConfetti = true;
 			if (currentLevel > 9) {
 				bigConfetti = false;
 			}

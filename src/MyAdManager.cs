@@ -395,7 +395,8 @@ public partial class MyAdManager : MonoBehaviour, IStoreListener, IDetailedStore
 		#if UNITY_EDITOR
 		return;
 		#endif
-        AdmobManager.Instance.LoadInterstitialAd();
+		if (!IsMAX())
+            AdmobManager.Instance.LoadInterstitialAd();
     }
 
     public void ShowInterstitial()

@@ -317,7 +317,7 @@ public partial class PlayerController : MonoBehaviour
                         Die();
 
                         // Pushes the body away from the enemy, scaled by its distance times 100.
-                        throwDir = other.transform.position - playerBody.transform.position;
+                        throwDir = playerBody.transform.position - other.transform.position;
 
                         playerBody.GetComponent<Rigidbody>().AddForce(throwDir * 100);
 

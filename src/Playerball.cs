@@ -67,9 +67,7 @@ public class Playerball : MonoBehaviour {
     public void ShieldOff() {
 		if (GetComponent<Animator> () != null) {
 			GetComponent<Animator> ().SetTrigger ("Shield_Off");
-			// Color takes values from 0 to 1 per channel, so 255 pushes alpha far above that
-			// range.
-			GetComponent<PostFxBlock> ().ownMaterial.SetColor("_EmissionColor", new Color(0f, 0f, 0f, 255f));; // Turn back on the two full rings alpha value to 0 (full transparent)
+			GetComponent<PostFxBlock> ().ownMaterial.SetColor("_EmissionColor", new Color(0f, 0f, 0f, 0f));; // Turn back on the two full rings alpha value to 0 (full transparent)
 		}
     }
 

@@ -324,6 +324,9 @@ public class JobTests : GameTest
 		Do ("wait 0.5");
 		Assert.Equal ("SmallCat_HuntEat", Find<Animation> ("SmallCat").lastPlayed);
 		Assert.True (Find<Transform> ("LookCloser").position.z > 0f);
+		Transform alone = Find<Transform> ("LookCloserAlone");
+		Assert.True (alone.position.z < 4f);
+		Assert.Equal (1f, Mathf.Abs (alone.rotation.y), 3);
 		Spoon spoon = Find<Spoon> ("Spoon");
 		Assert.True (spoon.CollidedWithTailObject);
 		GameObject.Find ("Tail").transform.position = new Vector3 (20f, 0f, 0f);
