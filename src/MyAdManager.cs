@@ -396,7 +396,9 @@ public partial class MyAdManager : MonoBehaviour, IStoreListener, IDetailedStore
 		return;
 		#endif
 		if (!IsMAX())
+        {
             AdmobManager.Instance.LoadInterstitialAd();
+        }
     }
 
     public void ShowInterstitial()
