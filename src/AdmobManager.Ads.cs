@@ -77,7 +77,7 @@ public partial class AdmobManager
         ShowRewarded(admobRewardedAdUnityId);
     }
 
-    public void ShowRevppirvalRewardedVideoAd()
+    public void ShowRevivalRewardedVideoAd()
     {
         ShowRewarded(admobRevivalRewardedAdUnityId);
     }

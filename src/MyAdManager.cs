@@ -458,7 +458,7 @@ public partial class MyAdManager : MonoBehaviour, IStoreListener, IDetailedStore
             if (_typeVideo == MyAdManager.SHOW_TYPE.DISPLAY_VIDEO)
                 AdmobManager.Instance.ShowRewardedVideoAd();
             else if (_typeVideo == MyAdManager.SHOW_TYPE.REVIVE)
-                AdmobManager.Instance.ShowRevppirvalRewardedVideoAd();
+                AdmobManager.Instance.ShowRevivalRewardedVideoAd();
             else if (_typeVideo == MyAdManager.SHOW_TYPE.CATCH_BALOON)
                 AdmobManager.Instance.ShowCatchBallonRewardedVideoAd();
             else if (_typeVideo == MyAdManager.SHOW_TYPE.X2_COIN)
@@ -481,12 +481,12 @@ public partial class MyAdManager : MonoBehaviour, IStoreListener, IDetailedStore
         {
             if(AdmobManager.Instance.HasRevivalRewarded)
             {
-                AdmobManager.Instance.ShowRevppirvalRewardedVideoAd();
+                AdmobManager.Instance.ShowRevivalRewardedVideoAd();
             }
         }
     }
 
-    public bool HasReviveReqrdedVideo() {
+    public bool HasReviveRewardedVideo() {
         if (IsMAX())
             return MaxAdCtrl.HasRevivalVideoAvailable();
         else
