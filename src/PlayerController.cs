@@ -147,8 +147,8 @@ public partial class PlayerController : MonoBehaviour
         playerVelocity = 0;
 
 		// Places the player at the last buffered position before movement starts.
-		SetNextPosition(lastComputedDirection, (Vector3  )nextPositionBuffer.last);
-		thePlayer.transform.position = (Vector3)nextPositionBuffer.v;
+		SetNextPosition(lastComputedDirection, nextPositionBuffer.last);
+		thePlayer.transform.position = nextPositionBuffer.v;
 
         isMovingToNextPosition = false;
 		rb = GetComponent<Rigidbody> ();
@@ -256,7 +256,7 @@ public partial class PlayerController : MonoBehaviour
     #endregion
     void FixedUpdate ()
     {
-        Vector3 localInput = thePlayer.transform.InverseTransformPoint((Vector3)nextPositionBuffer.last);
+        Vector3 localInput = thePlayer.transform.InverseTransformPoint(nextPositionBuffer.last);
 
         movePlayer(thePlayer.transform.rotation * Quaternion.Euler(-90, 0, 90), nextPositionBuffer);
 
