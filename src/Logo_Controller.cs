@@ -25,6 +25,6 @@ public class Logo_Controller : MonoBehaviour {
     }
 
     private void LoadScene() {
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Main", UnityEngine.SceneManagement.LoadSceneMode.Single);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Constants.SCENE_NAME_PLAY, UnityEngine.SceneManagement.LoadSceneMode.Single);
     }
 }
