@@ -11,7 +11,7 @@ public class GolderPelletFeedbackControl : MonoBehaviour
     public void StopAndDestroyMyOwnFeedback()
     {
         anim = GetComponent<Animation>();
-        string anim_dur = null;
+        string stateName = null;
 
         if (anim != null)
         {
@@ -20,16 +20,16 @@ public class GolderPelletFeedbackControl : MonoBehaviour
                 Debug.Log(state.name);
                 if (state.name == "goldenPreciousReceived_Huge")
                 {
-                    anim_dur = state.name;
+                    stateName = state.name;
                 }
             }
         }
 
         if (anim != null)
         {
-            // If no clip named "goldenPreciousReceived_Huge" exists, anim_dur stays null and this
+            // If no clip named "goldenPreciousReceived_Huge" exists, stateName stays null and this
             // indexer fails.
-            anim[anim_dur].speed = -1;
+            anim[stateName].speed = -1;
         }
         Destroy(this.gameObject, 2f);
 
